@@ -718,7 +718,7 @@ namespace CSCDGUI
 			checkBoxAutoReparse.Checked = m_oConfig.AutoParse;
 			checkBoxAutoGenerate.Checked = m_oConfig.AutoGenerate;
 			// Auto generate only for ObdaTra users
-			checkBoxAutoGenerate.Visible = m_oConfig.IsObdaTraUser();
+			checkBoxAutoGenerate.Visible = m_oConfig.IsSoSoUser();
 
             // Date related stuff
             dateTimePickerFromDate.Value = m_oConfig.FromDate;
