@@ -142,9 +142,9 @@ namespace CSCDElement
 
 			if(m_strElement != null && m_strElement.Length > 0)
 			{
-				// Any "void" substring in the element text is treated as having no return value.
-				// An empty element also counts as described.
-				if(m_strElement.IndexOf("void") > -1)
+				// Any "void" substring in the element text is treated as having no return value,
+				// and so is a constructor. An empty element also counts as described.
+				if(m_strElement.IndexOf("void") > -1 || m_eParseAreaType == EElementType.eConstructor)
 				{
 					bIsDescribed = true;
 				}
@@ -548,8 +548,8 @@ namespace CSCDElement
 			{
 				foreach(CCSMethodParamInfo oMethodParamInfo in m_aMethodParams)
 				{
-					// strXMLParamInnerXML is not reset per parameter. A value from an earlier
-					// parameter can remain when the split finds no closing tag.
+					// Reset per parameter, so no text of an earlier parameter is carried over
+					strXMLParamInnerXML = null;
 					if(oMethodParamInfo.InnerXml != null)
 					{
 						if(oMethodParamInfo.Description == null || (oMethodParamInfo.Description != null && oMethodParamInfo.Description.Length == 0))
@@ -591,8 +591,8 @@ namespace CSCDElement
 
 
 
-			// returns
-			if(m_strElement != null && m_strElement.Length > 0 && m_strElement.IndexOf("void") == -1)
+			// returns, but not for a constructor
+			if(m_strElement != null && m_strElement.Length > 0 && m_strElement.IndexOf("void") == -1 && m_eParseAreaType != EElementType.eConstructor)
 			{
 				if(ReturnInnerXml != null)
 				{
