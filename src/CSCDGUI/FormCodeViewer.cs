@@ -79,6 +79,7 @@ namespace CSCDGUI
 			this.textBoxCode.ScrollBars = System.Windows.Forms.ScrollBars.Both;
 			this.textBoxCode.Size = new System.Drawing.Size(700, 500);
 			this.textBoxCode.TabIndex = 0;
+			this.textBoxCode.TabStop = false;
 			this.textBoxCode.WordWrap = false;
 			// 
 			// FormCodeViewer
