@@ -22,6 +22,13 @@ public class OptionsTests
 	public void OkSavesTheChangedOptionsToTheRegistry()
 	{
 		CCSCDConfig oConfig = TestData.DefaultConfig();
+		// the user's own settings are put back at the end
+		Microsoft.Win32.RegistryKey oKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(CCSCDConfig.mc_strRegistryRoot);
+		System.Collections.Generic.Dictionary<string, object> oSaved = new System.Collections.Generic.Dictionary<string, object>();
+		foreach (string strName in oKey.GetValueNames())
+		{
+			oSaved[strName] = oKey.GetValue(strName);
+		}
 		using (FormToolsOptions frmOptions = new FormToolsOptions())
 		{
 			Assert.False(frmOptions.OptionsModified);
@@ -40,7 +47,15 @@ public class OptionsTests
 		Assert.Equal(2, oConfig.GetRegistryValue(CCSCDConfig.mc_strRegFormatStyle));
 		Assert.Equal(new[] { "Grow\\(", "object sender" }, (string[])oConfig.GetRegistryValue(CCSCDConfig.mc_strRegExcludeStrings));
 
-		TestData.DefaultConfig().SaveRegistry();
+		foreach (string strName in oKey.GetValueNames())
+		{
+			oKey.DeleteValue(strName);
+		}
+		foreach (System.Collections.Generic.KeyValuePair<string, object> oValue in oSaved)
+		{
+			oKey.SetValue(oValue.Key, oValue.Value);
+		}
+		oKey.Close();
 	}
 
 	[Fact]

@@ -507,7 +507,6 @@ namespace CSCDGUI
 			// menuItemToolsOptions
 			// 
 			this.menuItemToolsOptions.Index = 5;
-			this.menuItemToolsOptions.Shortcut = System.Windows.Forms.Shortcut.CtrlO;
 			this.menuItemToolsOptions.Text = "&Options...";
 			this.menuItemToolsOptions.Click += new System.EventHandler(this.menuItemToolsOptions_Click);
 			// 
