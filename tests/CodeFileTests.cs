@@ -68,6 +68,19 @@ public class CodeFileTests
 	}
 
 	[Fact]
+	public void ParamWithoutTextGetsAToDoEntryAndNotTheTextOfAnother()
+	{
+		TestData.DefaultConfig();
+		string strText = TestData.Documented
+			.Replace("<param name=\"p_iBy\">How much</param>", "<param name=\"p_iBy\">How much</param>\r\n\t\t/// <param name=\"p_iTo\"> </param>")
+			.Replace("Grow(int p_iBy)", "Grow(int p_iBy, int p_iTo)");
+		CCSCodeFile oFile = new CCSCodeFile(TestData.WriteFile("a.cs", strText), null);
+
+		Assert.Equal(1, oFile.GetChanges[(int)CCSCodeFile.EChange.eMissingChange]);
+		Assert.Contains("/// <param name=\"p_iBy\">How much</param>\r\n\t\t/// <param name=\"p_iTo\">C#CD: ", oFile.GetNewFileContent());
+	}
+
+	[Fact]
 	public void JavaStyleWritesStarComments()
 	{
 		TestData.DefaultConfig().FormatStyle = CCSCDConfig.EFormatStyle.eJava;
