@@ -42,6 +42,10 @@ public class FormMainTests
 			Assert.Equal("Ready", Field<StatusBar>(frmMain, "statusBarCCSAnalyzer").Text);
 			Assert.Equal(7, List(frmMain).Columns.Count);
 			Assert.False(Field<MenuItem>(frmMain, "menuItemEditParse").Enabled);
+			// each shortcut reaches one command only (Ctrl+O is File > Open)
+			Shortcut[] aeShortcuts = frmMain.Menu.MenuItems.Cast<MenuItem>().SelectMany(m => m.MenuItems.Cast<MenuItem>())
+				.Select(m => m.Shortcut).Where(e => e != Shortcut.None).ToArray();
+			Assert.Equal(aeShortcuts.Length, aeShortcuts.Distinct().Count());
 		}
 	}
 
