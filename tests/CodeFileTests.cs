@@ -23,6 +23,7 @@ public class CodeFileTests
 		Assert.Equal(13, oFile.GetChanges[(int)CCSCodeFile.EChange.eMissingChange]);
 		Assert.Equal(CCSCodeFile.EState.eIncomplete, oFile.State);
 		Assert.Contains("public int Grow(int p_iBy, string p_strWhy)", oFile.GetInvalidParts());
+		Assert.DoesNotContain("\r\r\n", oFile.GetInvalidParts());
 	}
 
 	[Fact]

@@ -414,9 +414,9 @@ namespace CSCDCodeFile
 
             foreach (string line in astrLines)
             {
-                // Each line gets a CRLF, including the last piece after the final "\n", so the
-                // result ends in an extra CRLF.
-                strTemp = strTemp + line.TrimStart('\t', ' ') + "\r" + "\n";
+                // Each line loses its own trailing CR and gets a CRLF, including the last piece
+                // after the final "\n", so the result ends in an extra CRLF.
+                strTemp = strTemp + line.TrimStart('\t', ' ').TrimEnd('\r') + "\r" + "\n";
             }
 
             return strTemp;
