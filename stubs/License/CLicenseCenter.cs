@@ -115,14 +115,7 @@ namespace License
 
 			while ( frmLicense.ShowDialog( p_oOwner ) == DialogResult.OK )
 			{
-				if ( textBoxKey.Text.Trim().Length == 0 )
-				{
-					MessageBox.Show( p_oOwner, "Please enter a license key.", "License", MessageBoxButtons.OK, MessageBoxIcon.Information );
-				}
-				else
-				{
-					MessageBox.Show( p_oOwner, "The license key is not valid.", "License", MessageBoxButtons.OK, MessageBoxIcon.Warning );
-				}
+				MessageBox.Show( p_oOwner, "The license key is not valid.", "License", MessageBoxButtons.OK, MessageBoxIcon.Warning );
 			}
 			frmLicense.Dispose();
 		}
