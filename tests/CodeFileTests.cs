@@ -117,6 +117,60 @@ public class CodeFileTests
 	}
 
 	[Fact]
+	public void SelfClosingTagInTextIsNoErrorButABrokenInnerTagIs()
+	{
+		TestData.DefaultConfig();
+		// in a class (CCSClassInfo) and in a method (CCSMethodInfo) comment
+		string strText = TestData.Documented
+			.Replace("<summary>A shape</summary>", "<summary>A <see cref=\"CShape\"/> shape</summary>\r\n\t/// <remarks>Black & white</remarks>")
+			.Replace("<summary>Grows the shape</summary>", "<summary>Grows the <see cref=\"CShape\"/> shape</summary>\r\n\t\t/// <remarks>Black & white</remarks>");
+		CCSCodeFile oFile = new CCSCodeFile(TestData.WriteFile("a.cs", strText), null);
+
+		string strNew = oFile.GetNewFileContent();
+		Assert.DoesNotContain("xmlsyntaxerror", strNew);
+		Assert.Contains("/// <summary>Grows the <see cref=\"CShape\"", strNew);
+		// the ampersand is written back as it was read
+		Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(strNew, "<remarks>Black & white</remarks>").Count);
+
+		oFile = new CCSCodeFile(TestData.WriteFile("a.cs", strText.Replace("<remarks>Black & white", "<remarks>Black <b>white")), null);
+		Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(oFile.GetNewFileContent(), "<xmlsyntaxerror>").Count);
+	}
+
+	[Fact]
+	public void ConstructorIsTheClassNameBeforeItsParameters()
+	{
+		TestData.DefaultConfig();
+		string strText = "namespace Sample\r\n{\r\n" +
+			"\tpublic class CSubclass\r\n\t{\r\n\t\tpublic CSubclass(int p_iSize)\r\n\t\t{\r\n\t\t}\r\n\r\n" +
+			"\t\tpublic int Grow(int p_iBy)\r\n\t\t{\r\n\t\t\treturn p_iBy;\r\n\t\t}\r\n\t}\r\n\r\n" +
+			"\tpublic class CList<T> where T : class\r\n\t{\r\n\t\tpublic CList()\r\n\t\t{\r\n\t\t}\r\n\r\n" +
+			"\t\tpublic CList<T> Copy(CList<T> p_oList)\r\n\t\t{\r\n\t\t\treturn p_oList;\r\n\t\t}\r\n\t}\r\n}\r\n";
+		CCSCodeFile oFile = new CCSCodeFile(TestData.WriteFile("a.cs", strText), null);
+
+		// the two methods get a returns tag, the two constructors none
+		string strNew = oFile.GetNewFileContent();
+		Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(strNew, "<returns>").Count);
+		Assert.Matches(@"<returns>[^\n]*\n\t\tpublic int Grow", strNew);
+		Assert.Matches(@"<returns>[^\n]*\n\t\tpublic CList<T> Copy", strNew);
+	}
+
+	[Fact]
+	public void GenerateKeepsTheEncodingOfTheFile()
+	{
+		TestData.DefaultConfig();
+		string strPath = TestData.WriteFile("a.cs", "");
+		File.WriteAllText(strPath, TestData.Undocumented.Replace("Grow(", "Gr\u00f6\u00dfe("), System.Text.Encoding.Unicode);
+		CCSCodeFile oFile = new CCSCodeFile(strPath, null);
+		Assert.NotNull(oFile.GetChanges);
+
+		oFile.FileCreate();
+
+		byte[] abyNew = File.ReadAllBytes(strPath);
+		Assert.Equal(new byte[] { 0xFF, 0xFE }, new[] { abyNew[0], abyNew[1] });
+		Assert.Contains("public int Gr\u00f6\u00dfe(", System.Text.Encoding.Unicode.GetString(abyNew));
+	}
+
+	[Fact]
 	public void ExcludedLineAndSwitchedOffTypeAreNotParsed()
 	{
 		CCSCDConfig oConfig = TestData.DefaultConfig();

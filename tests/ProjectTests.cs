@@ -12,14 +12,14 @@ public class ProjectTests
 	private const string mc_strMsBuild =
 		"<Project ToolsVersion=\"4.0\" xmlns=\"http://schemas.microsoft.com/developer/msbuild/2003\">\r\n" +
 		"  <ItemGroup>\r\n" +
-		"    <Compile Include=\"a.cs\" />\r\n" +
+		"    <Compile Include=\"A.CS\" />\r\n" +
 		"    <Compile Include=\"Forms\\b.cs\">\r\n      <SubType>Form</SubType>\r\n    </Compile>\r\n" +
 		"    <EmbeddedResource Include=\"Forms\\b.resx\" />\r\n" +
 		"  </ItemGroup>\r\n</Project>\r\n";
 
 	private const string mc_strVs2003 =
 		"<VisualStudioProject>\r\n  <CSHARP>\r\n    <Files>\r\n      <Include>\r\n" +
-		"        <File RelPath = \"a.cs\" SubType = \"Code\" BuildAction = \"Compile\" />\r\n" +
+		"        <File RelPath = \"A.CS\" SubType = \"Code\" BuildAction = \"Compile\" />\r\n" +
 		"        <File RelPath = \"Forms\\b.cs\" SubType = \"Form\" BuildAction = \"Compile\" />\r\n" +
 		"        <File RelPath = \"Forms\\b.resx\" DependentUpon = \"b.cs\" BuildAction = \"EmbeddedResource\" />\r\n" +
 		"      </Include>\r\n    </Files>\r\n  </CSHARP>\r\n</VisualStudioProject>\r\n";
@@ -28,7 +28,7 @@ public class ProjectTests
 	{
 		string strPath = TestData.WriteFile("Sample.csproj", p_strProject);
 		string strDir = Path.GetDirectoryName(strPath);
-		File.WriteAllText(Path.Combine(strDir, "a.cs"), TestData.Undocumented);
+		File.WriteAllText(Path.Combine(strDir, "A.CS"), TestData.Undocumented);
 		Directory.CreateDirectory(Path.Combine(strDir, "Forms"));
 		File.WriteAllText(Path.Combine(strDir, "Forms", "b.cs"), TestData.Documented);
 		return strPath;
@@ -46,7 +46,8 @@ public class ProjectTests
 		Assert.Equal(2, oProject.ParsedCodeFiles.Count);
 		CCSCodeFile oFirst = (CCSCodeFile)oProject.ParsedCodeFiles[0];
 		CCSCodeFile oSecond = (CCSCodeFile)oProject.ParsedCodeFiles[1];
-		Assert.Equal("a.cs", oFirst.Filename);
+		// an extension in capitals is a C# file too
+		Assert.Equal("A.CS", oFirst.Filename);
 		Assert.Equal(p_strFirstType, oFirst.FileType);
 		Assert.Equal(13, oFirst.ParsedData);
 		Assert.Equal("b.cs", oSecond.Filename);
@@ -62,6 +63,7 @@ public class ProjectTests
 		CCSProject oProject = new CCSProject(strPath);
 		Assert.False(oProject.FileIsModified());
 		((CCSCodeFile)oProject.ParsedCodeFiles[0]).FileCreate();
+		Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(strPath), "~A.CS.1.tmp")));
 
 		File.SetLastWriteTime(strPath, DateTime.Now.AddMinutes(1));
 		Assert.True(oProject.FileIsModified());
@@ -69,7 +71,7 @@ public class ProjectTests
 		oProject.Close(true);
 		Assert.Empty(oProject.ParsedCodeFiles);
 		Assert.Empty(Directory.GetFiles(Path.GetDirectoryName(strPath), "~*"));
-		Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(strPath), "a.cs")));
+		Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(strPath), "A.CS")));
 		TestData.DefaultConfig();
 	}
 }

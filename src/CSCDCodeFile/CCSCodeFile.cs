@@ -256,8 +256,8 @@ namespace CSCDCodeFile
             StreamWriter oStreamWriter     = null;
 
             // The original file is moved to a backup before writing. If the backup fails, nothing
-            // is written. If writing fails, the file has already been moved away and the state
-            // becomes eError.
+            // is written and the state becomes eError. If writing fails, the file has already been
+            // moved away and the state becomes eError.
             if (this.m_strFilePath              != null &&
                 this.m_htParsedElementInfos     != null &&
                 this.m_htParsedElementInfos.Count > 0  &&
@@ -266,9 +266,9 @@ namespace CSCDCodeFile
                 try
                 {
                     oFileStream   = new FileStream(this.m_strFilePath, System.IO.FileMode.Create, System.IO.FileAccess.Write);
-    				// Encoding.Default matches the encoding used by FileRead, so characters
-    				// outside ASCII round-trip on the same machine.
-    				oStreamWriter = new StreamWriter(oFileStream, System.Text.Encoding.Default);
+    				// The encoding FileRead found (from the byte order mark, else Encoding.Default)
+    				// is written again, so the file keeps its encoding and its mark.
+    				oStreamWriter = new StreamWriter(oFileStream, this.m_oEncoding);
                     strCodelines  = this.GetNewFileContent();
                     oStreamWriter.Write(strCodelines);
                 }
@@ -471,15 +471,16 @@ namespace CSCDCodeFile
 
             try
             {
-                // Files not ending in ".cs" give null, and ReadCodeFile then fails on Replace. The
-                // exception escapes the constructor.
+                // Files not ending in ".cs" (in any case) give null, and ReadCodeFile then fails
+                // on Replace. The exception escapes the constructor.
                 if (this.m_strFilePath != null &&
-                    this.m_strFilePath.EndsWith(".cs"))
+                    this.m_strFilePath.EndsWith(".cs", StringComparison.OrdinalIgnoreCase))
                 {
                     oFileStream    = new FileStream(this.m_strFilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                     oStreamReader  = new StreamReader(oFileStream, System.Text.Encoding.Default);
 
                     strCodeLines = oStreamReader.ReadToEnd();
+                    this.m_oEncoding = oStreamReader.CurrentEncoding;
                 }
             }
             catch (System.Exception exception)
@@ -535,7 +536,7 @@ namespace CSCDCodeFile
             string strBackupName     = null;
 
             if (this.m_strFilePath != null &&
-                this.m_strFilePath.EndsWith(".cs"))
+                this.m_strFilePath.EndsWith(".cs", StringComparison.OrdinalIgnoreCase))
             {
                 try
                 {
@@ -554,6 +555,7 @@ namespace CSCDCodeFile
                 }
                 catch (System.Exception)
                 {
+                    this.State = EState.eError;
                     bFileBackupStatus = false;
                 }
             }
@@ -948,26 +950,26 @@ namespace CSCDCodeFile
             {
                 // Year is required, and month, day, time and seconds are optional, so "2020" and
                 // "2020-01-02 03:04" both match. Because ".*" is greedy, the match takes the last
-                // date on the marker's line.
+                // date on the marker's line, and the date is read from the right to take it too.
                 todoMatches = System.Text.RegularExpressions.Regex.Match(p_strInputText, @"C#CD:.*(?<year>\d\d\d\d)(-(?<month>\d\d)(-(?<day>\d\d)([ ]{1}(?<hour>\d\d):(?<min>\d\d)(:(?<sec>\d\d))?)?)?)?", System.Text.RegularExpressions.RegexOptions.Multiline);
 
                 while (todoMatches.Success)
                 {
                     strTodoText =  p_strInputText.Substring(todoMatches.Index, todoMatches.Length);
-                    dateMatches = System.Text.RegularExpressions.Regex.Match(strTodoText, @"(?<year>\d\d\d\d)(-(?<month>\d\d)(-(?<day>\d\d)([ ]{1}(?<hour>\d\d):(?<min>\d\d)(:(?<sec>\d\d))?)?)?)?", System.Text.RegularExpressions.RegexOptions.Multiline);
+                    dateMatches = System.Text.RegularExpressions.Regex.Match(strTodoText, @"(?<year>\d\d\d\d)(-(?<month>\d\d)(-(?<day>\d\d)([ ]{1}(?<hour>\d\d):(?<min>\d\d)(:(?<sec>\d\d))?)?)?)?", System.Text.RegularExpressions.RegexOptions.Multiline | System.Text.RegularExpressions.RegexOptions.RightToLeft);
                     strTodoDate = strTodoText.Substring(dateMatches.Index, dateMatches.Length);
 
-                    dtTodoDate  = System.Convert.ToDateTime(strTodoDate);
-                    if ((m_oConfig.FromDate.CompareTo(dtTodoDate) < 0 &&
+                    if (System.DateTime.TryParse(strTodoDate, out dtTodoDate) &&
+                        ((m_oConfig.FromDate.CompareTo(dtTodoDate) < 0 &&
                         m_oConfig.ToDate.CompareTo(dtTodoDate) > 0) ||
                         m_oConfig.FromDate.CompareTo(dtTodoDate) == 0 ||
-                        m_oConfig.ToDate.CompareTo(dtTodoDate) == 0)
+                        m_oConfig.ToDate.CompareTo(dtTodoDate) == 0))
                     {
                         bContainsTodoWithValidDate = true;
                         break;
                     }
                     // Removes the matched text so that the next search finds the following marker.
-                    // An unparsable date throws and ends the search with false.
+                    // A marker whose date does not parse, such as a year alone, is skipped.
                     p_strInputText = p_strInputText.Replace(strTodoText, "");
                     todoMatches = System.Text.RegularExpressions.Regex.Match(p_strInputText, @"C#CD:.*(?<year>\d\d\d\d)(-(?<month>\d\d)(-(?<day>\d\d)([ ]{1}(?<hour>\d\d):(?<min>\d\d)(:(?<sec>\d\d))?)?)?)?", System.Text.RegularExpressions.RegexOptions.Multiline);
 
@@ -1075,9 +1077,10 @@ namespace CSCDCodeFile
                 foreach (string strClassName in this.m_alClassNames)
                 {
                     // The names of all classes seen so far in the file are used, not just the
-                    // enclosing one. A line containing "new" anywhere, also within a word, is
-                    // never taken as a constructor.
-                    iFound         = p_strInputText.IndexOf(strClassName);
+                    // enclosing one. The name must stand as a whole word right before "(". A line
+                    // containing "new" anywhere, also within a word, is never taken as a
+                    // constructor.
+                    iFound         = System.Text.RegularExpressions.Regex.Match(p_strInputText, @"\b" + System.Text.RegularExpressions.Regex.Escape(strClassName) + @"\s*\(").Success ? 0 : -1;
                     iEqualSign     = p_strInputText.IndexOf("=");
                     iNew           = p_strInputText.IndexOf("new");
 
@@ -1661,18 +1664,18 @@ namespace CSCDCodeFile
             if (p_strClassDeclaration != null &&
                 p_strClassDeclaration.Length > 0)
             {
-                // The + 5 skips the word "class". When "class" is absent, LastIndexOf gives -1 and
-                // iClass becomes 4, so the test below is always true.
-                iClass = p_strClassDeclaration.LastIndexOf("class") + 5;
+                // The declaration starts with "class " (see IsClass), and the + 5 skips that word.
+                // The name ends before a base list, type parameters or a where clause.
+                iClass = p_strClassDeclaration.IndexOf("class") + 5;
                 if (iClass > -1)
                 {
                     strClassName = p_strClassDeclaration.Substring(iClass, 
                         p_strClassDeclaration.Length - iClass);
                     strClassName = strClassName.Trim(' ', '\t');
-                    if (strClassName.IndexOf(":") > -1)
+                    if (strClassName.IndexOfAny(new char[]{':', '<', ' ', '\t'}) > -1)
                     {
                         strClassName = strClassName.Substring(0, 
-                            strClassName.IndexOf(":"));
+                            strClassName.IndexOfAny(new char[]{':', '<', ' ', '\t'}));
                         strClassName = strClassName.Trim(' ', '\t');
                     }
                 }
@@ -1682,9 +1685,8 @@ namespace CSCDCodeFile
             {
                 this.m_alClassNames = new ArrayList();
             }
-            // Added even when empty. IsConstructor then matches on IndexOf(""), which is 0, so any
-            // line with "(" and no "=" or "new" counts as a constructor once an empty name is
-            // stored.
+            // Added even when empty. IsConstructor then matches any word before "(", so any line
+            // with "(" and no "=" or "new" counts as a constructor once an empty name is stored.
             this.m_alClassNames.Add(strClassName);
         }
 
@@ -1943,5 +1945,6 @@ namespace CSCDCodeFile
         private   string           m_strAuthor;
         private   bool             m_bInterfaceScope;
         private   bool             m_bIsAttribute;
+        private   Encoding         m_oEncoding;
     }
 }

@@ -344,7 +344,9 @@ namespace CSCDElement
 				// Remove strings (keys) which match to xml tags but are existing inside the comment and contain other tags. 
 				// They would confuse the comment
 				// e.g. if a description is included with '<' or '>'.
-				docComment = Regex.Replace(m_strDocComment, "([<]{1}[^/>]*[>]{1}[^<]*)+([<]{1}[/]{1}[^>]*[>]{1}[^<]*)+", "", RegexOptions.Singleline).Trim(new char[]{' ', '\n', '\t', '\r'});
+				// A self-closing tag inside the text of a tag pair belongs to the pair,
+				// e.g. <summary>a <see cref="x"/> b</summary>.
+				docComment = Regex.Replace(m_strDocComment, "([<]{1}[^/>]*[>]{1}([^<]|[<]{1}[^/>]*[/]{1}[>]{1})*)+([<]{1}[/]{1}[^>]*[>]{1}([^<]|[<]{1}[^/>]*[/]{1}[>]{1}(?=[^<]*[<]{1}[/]{1}))*)+", "", RegexOptions.Singleline).Trim(new char[]{' ', '\n', '\t', '\r'});
 
 				// Remove single tags with xml syntax like <see href="xml/def"/>
 				Regex singleTag = new Regex("[<]{1}[^/>]*[/]{1}[>]{1}");
@@ -469,28 +471,34 @@ namespace CSCDElement
 												innerXML		= tagTextReader.ReadOuterXml();
 												if (innerXML != null && innerXML.Length > 0)
 												{
-													m_strAdditionalXmlNodes += "\r\n" + innerXML;
+													m_strAdditionalXmlNodes += "\r\n" + innerXML.Replace("&amp;", "&").Replace("&gt;", ">");
 												}
 											}
-											catch (Exception) {}
+											catch (Exception)
+											{
+												// A block that cannot be read is a syntax error
+												// of the whole comment (see the outer catch).
+												throw;
+											}
 						
 											continue;
 									}
 									// Unrecognised tags are rebuilt from their local name and
-									// inner XML so they survive regeneration. Empty ones are
-									// dropped, and read errors on a single tag are ignored.
+									// inner XML, with the "&" escaping undone, so they survive
+									// regeneration. Empty ones are dropped, and a read error on a
+									// single tag is a syntax error of the whole comment.
 									try 
 									{
 										innerXML		= tagTextReader.ReadInnerXml();
 										if (innerXML != null && innerXML.Length > 0)
 										{
 											m_strAdditionalXmlNodes += "\r\n" 
-												+ "<" +	tag + ">" + innerXML + "</" + tag + ">";
+												+ "<" +	tag + ">" + innerXML.Replace("&amp;", "&").Replace("&gt;", ">") + "</" + tag + ">";
 										}
 									}
 									catch (Exception) 
 									{
-						
+										throw;
 									}
 								}
 							}
@@ -682,8 +690,8 @@ namespace CSCDElement
 		/// <returns>A documentation comment plus the left and right boarders</returns>
 		protected string GetDocCommentShell(string p_strContent)
 		{
-			// Lines are split on "\n" and any trailing "\r" is trimmed per line. An empty line
-			// produces a bare "///" or "*" without a trailing space.
+			// Lines are split on "\n" and any trailing "\r" is trimmed per line. An empty line,
+			// also one left with only "\r", produces a bare "///" or "*" without a trailing space.
 			string[] docCommentLines = p_strContent.Split('\n');
 			string result = "";
 			string resultPart = "";
@@ -697,7 +705,7 @@ namespace CSCDElement
 				{
 					for (int i = 0; i < docCommentLines.Length; i++)
 					{
-						if (docCommentLines[i].Length == 0)
+						if (docCommentLines[i].TrimEnd('\r').Length == 0)
 						{
 							result = result + m_strIndention 
 								+ "*" 
@@ -722,7 +730,7 @@ namespace CSCDElement
 				{
 					for (int i = 0; i < docCommentLines.Length; i++)
 					{
-						if (docCommentLines[i].Length == 0)
+						if (docCommentLines[i].TrimEnd('\r').Length == 0)
 						{
 							result = result + m_strIndention 
 								+ "///" 

@@ -142,9 +142,9 @@ namespace CSCDElement
 
 			if(m_strElement != null && m_strElement.Length > 0)
 			{
-				// Any "void" substring in the element text is treated as having no return value,
-				// and so is a constructor. An empty element also counts as described.
-				if(m_strElement.IndexOf("void") > -1 || m_eParseAreaType == EElementType.eConstructor)
+				// The word "void" in the element text means no return value, and so does a
+				// constructor. An empty element also counts as described.
+				if(Regex.IsMatch(m_strElement, @"\bvoid\b") || m_eParseAreaType == EElementType.eConstructor)
 				{
 					bIsDescribed = true;
 				}
@@ -191,8 +191,9 @@ namespace CSCDElement
 			if(m_strDocComment != null && m_strDocComment.Length > 0)
 			{
 				// Removes runs of opening tag, text and closing tag. Whatever is left is text
-				// outside any well-formed element pair.
-				strRegEx = System.Text.RegularExpressions.Regex.Replace(m_strDocComment, @"([<]{1}[^/>]*[>]{1}[^<]*)+([<]{1}[/]{1}[^>]*[>]{1}[^<]*)+", "", RegexOptions.Singleline);
+				// outside any well-formed element pair. A self-closing tag inside the text of a
+				// pair belongs to the pair.
+				strRegEx = System.Text.RegularExpressions.Regex.Replace(m_strDocComment, @"([<]{1}[^/>]*[>]{1}([^<]|[<]{1}[^/>]*[/]{1}[>]{1})*)+([<]{1}[/]{1}[^>]*[>]{1}([^<]|[<]{1}[^/>]*[/]{1}[>]{1}(?=[^<]*[<]{1}[/]{1}))*)+", "", RegexOptions.Singleline);
 				strRegEx = strRegEx.Trim(new char[] {' ', '\n', '\t', '\r'});
 
 				// Self-closing tags such as <see cref="x"/> are moved into the extra nodes.
@@ -373,11 +374,13 @@ namespace CSCDElement
 												strXmlError = tRead.ReadOuterXml();
 												if(strXmlError != null && strXmlError.Length > 0)
 												{
-													this.m_strAdditionalXmlNodes = this.m_strAdditionalXmlNodes + "\r\n" + strXmlError;
+													this.m_strAdditionalXmlNodes = this.m_strAdditionalXmlNodes + "\r\n" + strXmlError.Replace("&amp;", "&").Replace("&gt;", ">");
 												}
 											}
 											catch(Exception)
 											{
+												// a block that cannot be read is an xml syntax error
+												throw;
 											}
 											break;
 											#endregion
@@ -387,15 +390,18 @@ namespace CSCDElement
 											try
 											{
 												// Unknown elements are rebuilt from their inner XML,
-												// so their attributes are not kept.
+												// so their attributes are not kept. The "&" escaping
+												// is undone, as in ReturnInnerXml.
 												strXMLTag = tRead.ReadInnerXml();
 												if(strXMLTag != null && strXMLTag.Length > 0)
 												{
-													this.m_strAdditionalXmlNodes = this.m_strAdditionalXmlNodes + "\r\n<" + strXMLElement + ">" +strXMLTag + "</" + strXMLElement + ">";
+													this.m_strAdditionalXmlNodes = this.m_strAdditionalXmlNodes + "\r\n<" + strXMLElement + ">" +strXMLTag.Replace("&amp;", "&").Replace("&gt;", ">") + "</" + strXMLElement + ">";
 												}
 											}
 											catch(Exception)
 											{
+												// a node that cannot be read is an xml syntax error
+												throw;
 											}
 											break; 
 											#endregion
@@ -592,7 +598,7 @@ namespace CSCDElement
 
 
 			// returns, but not for a constructor
-			if(m_strElement != null && m_strElement.Length > 0 && m_strElement.IndexOf("void") == -1 && m_eParseAreaType != EElementType.eConstructor)
+			if(m_strElement != null && m_strElement.Length > 0 && Regex.IsMatch(m_strElement, @"\bvoid\b") == false && m_eParseAreaType != EElementType.eConstructor)
 			{
 				if(ReturnInnerXml != null)
 				{

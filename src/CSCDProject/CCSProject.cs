@@ -126,7 +126,7 @@ namespace CSCDProject
                     strType = element.GetAttribute("SubType");
                 }
 
-                if (strPath.EndsWith(".cs"))
+                if (strPath.EndsWith(".cs", StringComparison.OrdinalIgnoreCase))
                 {
                     strPath = strPath.Replace('\\', System.IO.Path.DirectorySeparatorChar);
                     this.m_alParsedCodeFiles.Add(new CCSCodeFile(System.IO.Path.Combine(strProjectDir, strPath), strType));
