@@ -70,8 +70,12 @@ public class FormMainTests
 			Call(frmMain, "CmdEditParse");
 			Assert.NotSame(oFirstParse, oRow.Tag);
 
-			// Generate: comments written, the backup kept, the row parsed again
+			// Generate: comments written into the text now on disk, the backup kept, the row parsed again
+			File.WriteAllText(strPath, TestData.Undocumented.Replace("Grow(", "Shrink("));
+			File.SetLastWriteTime(strPath, DateTime.Now.AddMinutes(1));
 			Call(frmMain, "CmdEditGenerateDocComments");
+			Assert.Contains("/// <returns>C#CD: ", File.ReadAllText(strPath));
+			Assert.Contains("public int Shrink(", File.ReadAllText(strPath));
 			Assert.Equal("Modified", oRow.SubItems[0].Text);
 			Assert.Equal("0", oRow.SubItems[7].Text);
 			Assert.Equal("13", oRow.SubItems[9].Text);
@@ -139,14 +143,14 @@ public class FormMainTests
 			ListViewItem oTen = new ListViewItem(new[] { "OK", "b.cs", "", "10", "0" });
 			ListViewItem oNine = new ListViewItem(new[] { "OK", "a.cs", "", "9", "0" });
 
-			frmMain.ColumnToSort = 3;
-			int iFirst = frmMain.Compare(oTen, oNine);
-			Assert.Equal("Parsed    <", List(frmMain).Columns[3].Text);
+			// the mark shows the order the list is sorted in: ">" decreasing, "<" increasing
 			frmMain.ColumnToSort = 3;
 			Assert.Equal("Parsed    >", List(frmMain).Columns[3].Text);
+			Assert.Equal(-1, frmMain.Compare(oTen, oNine));
+			frmMain.ColumnToSort = 3;
+			Assert.Equal("Parsed    <", List(frmMain).Columns[3].Text);
 			// as numbers 10 comes after 9, though as text "10" comes before "9"
 			Assert.Equal(1, frmMain.Compare(oTen, oNine));
-			Assert.Equal(-iFirst, frmMain.Compare(oTen, oNine));
 
 			// another column takes the mark; its text compares as text
 			frmMain.ColumnToSort = 1;

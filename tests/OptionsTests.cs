@@ -19,9 +19,10 @@ public class OptionsTests
 	}
 
 	[Fact]
-	public void OkSavesTheChangedOptionsToTheRegistry()
+	public void OkSavesTheChangedOptionsAndParsesAndGeneratesTheListAgain()
 	{
 		CCSCDConfig oConfig = TestData.DefaultConfig();
+		oConfig.Excludes = new System.Collections.ArrayList(new[] { "Old\\(" });
 		// the user's own settings are put back at the end
 		Microsoft.Win32.RegistryKey oKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(CCSCDConfig.mc_strRegistryRoot);
 		System.Collections.Generic.Dictionary<string, object> oSaved = new System.Collections.Generic.Dictionary<string, object>();
@@ -29,17 +30,39 @@ public class OptionsTests
 		{
 			oSaved[strName] = oKey.GetValue(strName);
 		}
-		using (FormToolsOptions frmOptions = new FormToolsOptions())
+		oKey.Close();
+		string strPath = TestData.WriteFile("a.cs", TestData.Undocumented);
+		string strExcludesShown = null;
+		bool bModified = false;
+		using (FormMain frmMain = new FormMain())
+		using (Timer oTimer = new Timer())
 		{
-			Assert.False(frmOptions.OptionsModified);
-			Control<CheckBox>(frmOptions, "checkBoxParseIndexer").Checked = false;
-			Control<ComboBox>(frmOptions, "comboBoxFormatStyle").SelectedIndex = (int)CCSCDConfig.EFormatStyle.eJava;
-			Control<TextBox>(frmOptions, "textBoxExcludeParse").Text = "Grow\\(\r\n\r\nobject sender\r\n";
-			Assert.True(frmOptions.OptionsModified);
+			typeof(FormMain).GetMethod("FileOpenCodeFile", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frmMain, new object[] { strPath });
+			// Tools > Options: the user changes options in the dialog and clicks Ok
+			oTimer.Tick += delegate
+			{
+				oTimer.Stop();
+				FormToolsOptions frmOptions = (FormToolsOptions)typeof(FormMain).GetField("m_frmToolsOptions", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frmMain);
+				strExcludesShown = Control<TextBox>(frmOptions, "textBoxExcludeParse").Text;
+				Control<CheckBox>(frmOptions, "checkBoxParseIndexer").Checked = false;
+				Control<ComboBox>(frmOptions, "comboBoxFormatStyle").SelectedIndex = (int)CCSCDConfig.EFormatStyle.eJava;
+				Control<TextBox>(frmOptions, "textBoxExcludeParse").Text = "Grow\\(\r\n\r\nobject sender\r\n";
+				Control<CheckBox>(frmOptions, "checkBoxAutoGenerate").Checked = true;
+				bModified = frmOptions.OptionsModified;
+				Control<Button>(frmOptions, "buttonOk").PerformClick();
+			};
+			oTimer.Start();
+			typeof(FormMain).GetMethod("CmdToolsOptions", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frmMain, null);
 
-			typeof(FormToolsOptions).GetMethod("buttonOk_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frmOptions, new object[] { null, EventArgs.Empty });
+			// the file is parsed with the new options and, as auto generate is on, generated
+			ListViewItem oRow = ((ListView)typeof(FormMain).GetField("listViewProjectData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frmMain)).Items[0];
+			Assert.Equal("Modified", oRow.SubItems[0].Text);
+			Assert.Equal("11", oRow.SubItems[3].Text);
+			Assert.Contains("\t\t/** ****", File.ReadAllText(strPath));
 		}
 
+		Assert.Equal("Old\\(\r\n", strExcludesShown);
+		Assert.True(bModified);
 		Assert.False(oConfig.IsAreaTypeActivated(CCSBaseInfo.EElementType.eIndexer));
 		Assert.Equal(new[] { "Grow\\(", "object sender" }, oConfig.Excludes.ToArray());
 		// every one of the 12 element types but the indexer (2^10)
@@ -47,6 +70,7 @@ public class OptionsTests
 		Assert.Equal(2, oConfig.GetRegistryValue(CCSCDConfig.mc_strRegFormatStyle));
 		Assert.Equal(new[] { "Grow\\(", "object sender" }, (string[])oConfig.GetRegistryValue(CCSCDConfig.mc_strRegExcludeStrings));
 
+		oKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(CCSCDConfig.mc_strRegistryRoot);
 		foreach (string strName in oKey.GetValueNames())
 		{
 			oKey.DeleteValue(strName);
@@ -56,6 +80,7 @@ public class OptionsTests
 			oKey.SetValue(oValue.Key, oValue.Value);
 		}
 		oKey.Close();
+		TestData.DefaultConfig();
 	}
 
 	[Fact]

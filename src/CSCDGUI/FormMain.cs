@@ -115,16 +115,16 @@ namespace CSCDGUI
 				return m_iColumToSort;
 			}
 
-			// The header mark and the sort-order toggle run before the new column is stored. This
-			// lets MarkSelectedColumnHeader compare the new column with the previous one. A value
-			// of -1 means "unsorted" and only resets the stored column, leaving the headers
-			// untouched.
+			// The sort-order toggle and the header mark run before the new column is stored. This
+			// lets MarkSelectedColumnHeader compare the new column with the previous one, and the
+			// mark shows the order just set. A value of -1 means "unsorted" and only resets the
+			// stored column, leaving the headers untouched.
 			set
 			{
 				if ( value != - 1 )
 				{
-					MarkSelectedColumnHeader( value );
 					ManageSortOrder();
+					MarkSelectedColumnHeader( value );
 				}
 				// This is stored last on purpose. Moving it above the calls would make every click
 				// look like a re-click on the same column.
@@ -1203,7 +1203,7 @@ namespace CSCDGUI
 					FileOpenProject( p_strProjectPath );
 
 				}
-				else if (openFileDialogProject.FileName.EndsWith(".cs"))
+				else if (openFileDialogProject.FileName.EndsWith(".cs", StringComparison.OrdinalIgnoreCase))
 				{
 					// Close owning project if it is not null
 					if ( m_cProject != null ) FileCloseProject( true );
@@ -1350,6 +1350,8 @@ namespace CSCDGUI
 			FormCodeViewer frmCodeViewer = new FormCodeViewer( "Missing DocComments", strProblems, FormCodeViewer.EMode.eCode );
 			// Blocks until the viewer is closed.
 			frmCodeViewer.ShowDialog( this );
+			// A closed modal form is hidden, not disposed, so its resources are released here.
+			frmCodeViewer.Dispose();
 
 		}
 
@@ -1525,8 +1527,9 @@ namespace CSCDGUI
 						// The Tag is read before the parse, because ParseCodeFile replaces it.
 						p_oCodeFile = (CSCDCodeFile.CCSCodeFile)i.Tag;
 
-						// Parse every file again because CSCD option can be changed
-						ParseCodeFile(p_oCodeFile);
+						// Parse every file again because CSCD option can be changed; the new
+						// parse result is used from here on.
+						p_oCodeFile = ParseCodeFile(p_oCodeFile);
 
 						// Generate missing doc comments if any new parses options and all automatics are activated
 						if ( m_oConfig.AutoGenerate && p_oCodeFile.State == CSCDCodeFile.CCSCodeFile.EState.eIncomplete )
@@ -1804,9 +1807,9 @@ namespace CSCDGUI
 			if ( p_oCodeFile.FileIsModified() )
 			{
 				// The file is parsed first when it changed on disk, so generation works from the
-				// current text. This parse replaces the list item Tag, but p_oCodeFile is still
-				// the old object.
-				ParseCodeFile( p_oCodeFile );
+				// current text. This parse replaces the list item Tag, and p_oCodeFile becomes the
+				// new object too.
+				p_oCodeFile = ParseCodeFile( p_oCodeFile );
 			}
 
 			//generate the doc comments
@@ -1877,14 +1880,14 @@ namespace CSCDGUI
 
 				//update the corresponding listview item
 				ListViewItem item = GetListViewItem( p_oCodeFile );
-				// A missing item leaves the Tag unchanged.
+				// A missing item leaves the Tag and the row unchanged.
 				if ( item != null )
 				{
 					// The Tag now points to the new code file.
 					item.Tag = m_cCodeFile;
+					// Refreshes the row's texts and icon from the new object.
+					UpdateListViewItem( item );
 				}
-				// Refreshes the row's texts and icon from the new object.
-				UpdateListViewItem( item );
 
 			}
 			// Returns the new object, which replaces the one passed in.

@@ -178,7 +178,7 @@ namespace CSCDUserSettings
 		public ArrayList Excludes
 		{
 			get  {  return m_astrExcludes;  }
-			set  {  m_astrExcludes.Add(value);  }
+			set  {  m_astrExcludes = value;  }
 		}
 		public bool ToDoTag
 		{
@@ -352,6 +352,7 @@ namespace CSCDUserSettings
 				{
 					RootKey.SetValue(mc_strRegAutoGenerate, m_bAutoGenerate);
 				}
+				RootKey.Close();
 			}
 		}
 
@@ -370,7 +371,9 @@ namespace CSCDUserSettings
 				Microsoft.Win32.RegistryKey RootKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(mc_strRegistryRoot,false);
 				if(RootKey != null)
 				{
-					return RootKey.GetValue(p_strKey);
+					object oValue = RootKey.GetValue(p_strKey);
+					RootKey.Close();
+					return oValue;
 				}
 			}
 			catch
@@ -395,6 +398,7 @@ namespace CSCDUserSettings
 				if(RootKey != null)
 				{
 					RootKey.SetValue(p_strKey, p_oValue);
+					RootKey.Close();
 				}
 			}
 			catch(Exception)
@@ -496,6 +500,7 @@ namespace CSCDUserSettings
 						// expects a number.
 						m_eFormatStyle =  (CCSCDConfig.EFormatStyle)((int)oValue);
 					}
+					RootKey.Close();
 				}
 			}
 			catch
