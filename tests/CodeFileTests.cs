@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using CSCDCodeFile;
 using CSCDElement;
 using CSCDUserSettings;
@@ -44,7 +45,7 @@ public class CodeFileTests
 		Assert.Contains("/// <param name=\"p_oSource\">C#CD: ", strNew);
 		Assert.Contains("/// <returns>C#CD: ", strNew);
 		// every line of the original stands, in its order, once the comment lines are taken out
-		string strWithoutComments = System.Text.RegularExpressions.Regex.Replace(strNew, @"[ \t]*///[^\n]*\n", "");
+		string strWithoutComments = Regex.Replace(strNew, @"[ \t]*///[^\n]*\n", "");
 		Assert.Equal(TestData.Undocumented, strWithoutComments);
 		// a constructor and a void method get no returns
 		Assert.DoesNotMatch(@"<returns>[^\n]*\n\t\tpublic CShape", strNew);
@@ -130,10 +131,10 @@ public class CodeFileTests
 		Assert.DoesNotContain("xmlsyntaxerror", strNew);
 		Assert.Contains("/// <summary>Grows the <see cref=\"CShape\"", strNew);
 		// the ampersand is written back as it was read
-		Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(strNew, "<remarks>Black & white</remarks>").Count);
+		Assert.Equal(2, Regex.Matches(strNew, "<remarks>Black & white</remarks>").Count);
 
 		oFile = new CCSCodeFile(TestData.WriteFile("a.cs", strText.Replace("<remarks>Black & white", "<remarks>Black <b>white")), null);
-		Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(oFile.GetNewFileContent(), "<xmlsyntaxerror>").Count);
+		Assert.Equal(2, Regex.Matches(oFile.GetNewFileContent(), "<xmlsyntaxerror>").Count);
 	}
 
 	[Fact]
@@ -149,7 +150,7 @@ public class CodeFileTests
 
 		// the two methods get a returns tag, the two constructors none
 		string strNew = oFile.GetNewFileContent();
-		Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(strNew, "<returns>").Count);
+		Assert.Equal(2, Regex.Matches(strNew, "<returns>").Count);
 		Assert.Matches(@"<returns>[^\n]*\n\t\tpublic int Grow", strNew);
 		Assert.Matches(@"<returns>[^\n]*\n\t\tpublic CList<T> Copy", strNew);
 	}

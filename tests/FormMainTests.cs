@@ -11,12 +11,12 @@ using Xunit;
 /// </summary>
 public class FormMainTests
 {
-	private static object Call(FormMain p_frmMain, string p_strMethod, params object[] p_aoArgs)
+	internal static object Call(FormMain p_frmMain, string p_strMethod, params object[] p_aoArgs)
 	{
 		return typeof(FormMain).GetMethod(p_strMethod, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(p_frmMain, p_aoArgs);
 	}
 
-	private static T Field<T>(FormMain p_frmMain, string p_strField)
+	internal static T Field<T>(FormMain p_frmMain, string p_strField)
 	{
 		return (T)typeof(FormMain).GetField(p_strField, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(p_frmMain);
 	}

@@ -37,12 +37,12 @@ public class OptionsTests
 		using (FormMain frmMain = new FormMain())
 		using (Timer oTimer = new Timer())
 		{
-			typeof(FormMain).GetMethod("FileOpenCodeFile", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frmMain, new object[] { strPath });
+			FormMainTests.Call(frmMain, "FileOpenCodeFile", strPath);
 			// Tools > Options: the user changes options in the dialog and clicks Ok
 			oTimer.Tick += delegate
 			{
 				oTimer.Stop();
-				FormToolsOptions frmOptions = (FormToolsOptions)typeof(FormMain).GetField("m_frmToolsOptions", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frmMain);
+				FormToolsOptions frmOptions = FormMainTests.Field<FormToolsOptions>(frmMain, "m_frmToolsOptions");
 				strExcludesShown = Control<TextBox>(frmOptions, "textBoxExcludeParse").Text;
 				Control<CheckBox>(frmOptions, "checkBoxParseIndexer").Checked = false;
 				Control<ComboBox>(frmOptions, "comboBoxFormatStyle").SelectedIndex = (int)CCSCDConfig.EFormatStyle.eJava;
@@ -52,10 +52,10 @@ public class OptionsTests
 				Control<Button>(frmOptions, "buttonOk").PerformClick();
 			};
 			oTimer.Start();
-			typeof(FormMain).GetMethod("CmdToolsOptions", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frmMain, null);
+			FormMainTests.Call(frmMain, "CmdToolsOptions");
 
 			// the file is parsed with the new options and, as auto generate is on, generated
-			ListViewItem oRow = ((ListView)typeof(FormMain).GetField("listViewProjectData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frmMain)).Items[0];
+			ListViewItem oRow = FormMainTests.Field<ListView>(frmMain, "listViewProjectData").Items[0];
 			Assert.Equal("Modified", oRow.SubItems[0].Text);
 			Assert.Equal("11", oRow.SubItems[3].Text);
 			Assert.Contains("\t\t/** ****", File.ReadAllText(strPath));

@@ -15,6 +15,9 @@ namespace CSCDElement
 	{		
 		#region Attributes
 		
+		// Runs of opening tag, text and closing tag. A self-closing tag inside the text of a tag
+		// pair belongs to the pair, e.g. <summary>a <see cref="x"/> b</summary>.
+		protected const string mc_strTagPairs = @"([<]{1}[^/>]*[>]{1}([^<]|[<]{1}[^/>]*[/]{1}[>]{1})*)+([<]{1}[/]{1}[^>]*[>]{1}([^<]|[<]{1}[^/>]*[/]{1}[>]{1}(?=[^<]*[<]{1}[/]{1}))*)+";
 		// This attribute defines which element type the particular element entity is.
 		protected EElementType m_eParseAreaType;
 		// Array of integers which represent changes done at the element
@@ -344,9 +347,7 @@ namespace CSCDElement
 				// Remove strings (keys) which match to xml tags but are existing inside the comment and contain other tags. 
 				// They would confuse the comment
 				// e.g. if a description is included with '<' or '>'.
-				// A self-closing tag inside the text of a tag pair belongs to the pair,
-				// e.g. <summary>a <see cref="x"/> b</summary>.
-				docComment = Regex.Replace(m_strDocComment, "([<]{1}[^/>]*[>]{1}([^<]|[<]{1}[^/>]*[/]{1}[>]{1})*)+([<]{1}[/]{1}[^>]*[>]{1}([^<]|[<]{1}[^/>]*[/]{1}[>]{1}(?=[^<]*[<]{1}[/]{1}))*)+", "", RegexOptions.Singleline).Trim(new char[]{' ', '\n', '\t', '\r'});
+				docComment = Regex.Replace(m_strDocComment, mc_strTagPairs, "", RegexOptions.Singleline).Trim(new char[]{' ', '\n', '\t', '\r'});
 
 				// Remove single tags with xml syntax like <see href="xml/def"/>
 				Regex singleTag = new Regex("[<]{1}[^/>]*[/]{1}[>]{1}");

@@ -191,9 +191,8 @@ namespace CSCDElement
 			if(m_strDocComment != null && m_strDocComment.Length > 0)
 			{
 				// Removes runs of opening tag, text and closing tag. Whatever is left is text
-				// outside any well-formed element pair. A self-closing tag inside the text of a
-				// pair belongs to the pair.
-				strRegEx = System.Text.RegularExpressions.Regex.Replace(m_strDocComment, @"([<]{1}[^/>]*[>]{1}([^<]|[<]{1}[^/>]*[/]{1}[>]{1})*)+([<]{1}[/]{1}[^>]*[>]{1}([^<]|[<]{1}[^/>]*[/]{1}[>]{1}(?=[^<]*[<]{1}[/]{1}))*)+", "", RegexOptions.Singleline);
+				// outside any well-formed element pair.
+				strRegEx = System.Text.RegularExpressions.Regex.Replace(m_strDocComment, mc_strTagPairs, "", RegexOptions.Singleline);
 				strRegEx = strRegEx.Trim(new char[] {' ', '\n', '\t', '\r'});
 
 				// Self-closing tags such as <see cref="x"/> are moved into the extra nodes.
