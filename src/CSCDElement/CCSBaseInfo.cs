@@ -210,7 +210,7 @@ namespace CSCDElement
 			// allocates and fills m_aiChanges. Calling the others first indexes a null array.
 			// Flags are never cleared, so a second call can only add to them.
 			DetectChanges();			
-			if (m_aiChanges[0] == 1)
+			if (m_aiChanges[(int)CSCDCodeFile.CCSCodeFile.EChange.eRelevantChange] == 1)
 				return true;
 			else
 				return false;
@@ -218,7 +218,7 @@ namespace CSCDElement
 
 		public bool IsMissingChange()
 		{
-			if (m_aiChanges[1] == 1)
+			if (m_aiChanges[(int)CSCDCodeFile.CCSCodeFile.EChange.eMissingChange] == 1)
 				return true;
 			else
 				return false;
@@ -226,7 +226,7 @@ namespace CSCDElement
 
 		public bool IsModifiedChange()
 		{
-			if (m_aiChanges[2] == 1) 
+			if (m_aiChanges[(int)CSCDCodeFile.CCSCodeFile.EChange.eModifiedChange] == 1) 
 				return true;
 			else
 				return false;
@@ -234,7 +234,7 @@ namespace CSCDElement
 
 		public bool IsXMLErrorChange()
 		{
-			if (m_aiChanges[4] == 1)
+			if (m_aiChanges[(int)CSCDCodeFile.CCSCodeFile.EChange.eXMLErrorChange] == 1)
 				return true;
 			else
 				return false;
@@ -242,7 +242,7 @@ namespace CSCDElement
 
 		public bool IsWrongFormatChange()
 		{
-			if (m_aiChanges[3] == 1) 
+			if (m_aiChanges[(int)CSCDCodeFile.CCSCodeFile.EChange.eFormatChange] == 1) 
 				return true;
 			else
 				return false;
@@ -882,23 +882,23 @@ namespace CSCDElement
 
 			// Only the first matching category is flagged, in this order: XML error, then missing
 			// description, then wrong format, then modified. An XML error therefore hides a
-			// missing summary. Slot 0 is set whenever any of slots 1 to 4 is set.
+			// missing summary. eRelevantChange is set whenever any of the others is set.
 			if (IsXMLError()) 
-				m_aiChanges[4] = 1;
+				m_aiChanges[(int)CSCDCodeFile.CCSCodeFile.EChange.eXMLErrorChange] = 1;
 			else 
 				if (!IsDescribed()) 
-					m_aiChanges[1] = 1;
+					m_aiChanges[(int)CSCDCodeFile.CCSCodeFile.EChange.eMissingChange] = 1;
 				else 
 					if (IsWrongFormat()) 
-						m_aiChanges[3] = 1;
+						m_aiChanges[(int)CSCDCodeFile.CCSCodeFile.EChange.eFormatChange] = 1;
 					else 
 						if (IsModified()) 
-							m_aiChanges[2] = 1;
+							m_aiChanges[(int)CSCDCodeFile.CCSCodeFile.EChange.eModifiedChange] = 1;
 						else
 							changes = false;
 
 			if (changes)
-				m_aiChanges[0] = 1;
+				m_aiChanges[(int)CSCDCodeFile.CCSCodeFile.EChange.eRelevantChange] = 1;
 		}
 
 		private void DetectAndSetParameter()

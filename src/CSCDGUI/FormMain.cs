@@ -1910,26 +1910,26 @@ namespace CSCDGUI
 				//iterate all project files
 				int[] arrCount;
 				// Column order is 0 state, 1 name, 2 type, 3 parsed, 4 missing, 5 author, 6 path,
-				// and 7 to 10 are the hidden details. arrCount[3] and arrCount[2] are swapped on
+				// and 7 to 10 are the hidden details. eFormatChange comes before eModifiedChange on
 				// purpose to match this order.
 				ListViewItem item;
 				// Builds one row per parsed code file.
 				foreach ( CSCDCodeFile.CCSCodeFile file in m_cProject.ParsedCodeFiles )
 				{
-					// arrCount[0] fills column 4. Indexes 1, 3, 2 and 4 fill the hidden sub-items
-					// 7 to 10.
+					// eRelevantChange fills column 4. Missing, format, modified and XML error fill the
+					// hidden sub-items 7 to 10.
 					arrCount = file.GetChanges;
 					// The texts and icon here must use the same order as UpdateListViewItem.
 					item = new ListViewItem( new string[] {	file.StateString,
 															   file.Filename,
 															   file.FileType,
 															   file.ParsedData.ToString(),
-															   arrCount[0].ToString(),
+															   arrCount[(int)CSCDCodeFile.CCSCodeFile.EChange.eRelevantChange].ToString(),
 															   file.Author, file.FilePath, 
-															   arrCount[1].ToString(),
-															   arrCount[3].ToString(),
-															   arrCount[2].ToString(),
-															   arrCount[4].ToString()
+															   arrCount[(int)CSCDCodeFile.CCSCodeFile.EChange.eMissingChange].ToString(),
+															   arrCount[(int)CSCDCodeFile.CCSCodeFile.EChange.eFormatChange].ToString(),
+															   arrCount[(int)CSCDCodeFile.CCSCodeFile.EChange.eModifiedChange].ToString(),
+															   arrCount[(int)CSCDCodeFile.CCSCodeFile.EChange.eXMLErrorChange].ToString()
 														   }, GetImageIndex( file.State ) );
 					// The row is added before its Tag is set.
 					listViewProjectData.Items.Add( item );
@@ -1965,13 +1965,13 @@ namespace CSCDGUI
 														   m_cCodeFile.Filename,
 														   m_cCodeFile.FileType,
 														   m_cCodeFile.ParsedData.ToString(),
-														   arrCount[0].ToString(),
+														   arrCount[(int)CSCDCodeFile.CCSCodeFile.EChange.eRelevantChange].ToString(),
 														   m_cCodeFile.Author, 
 														   m_cCodeFile.FilePath,
-														   arrCount[1].ToString(),
-														   arrCount[3].ToString(),
-														   arrCount[2].ToString(),
-														   arrCount[4].ToString()
+														   arrCount[(int)CSCDCodeFile.CCSCodeFile.EChange.eMissingChange].ToString(),
+														   arrCount[(int)CSCDCodeFile.CCSCodeFile.EChange.eFormatChange].ToString(),
+														   arrCount[(int)CSCDCodeFile.CCSCodeFile.EChange.eModifiedChange].ToString(),
+														   arrCount[(int)CSCDCodeFile.CCSCodeFile.EChange.eXMLErrorChange].ToString()
 													   }, GetImageIndex( m_cCodeFile.State ) );
 				// The row is added before its Tag is set.
 				listViewProjectData.Items.Add( item );
@@ -1990,8 +1990,8 @@ namespace CSCDGUI
 		{
 			// p_oListViewItem must not be null, and its Tag must already hold the new code file.
 			CSCDCodeFile.CCSCodeFile p_oCodeFile = (CSCDCodeFile.CCSCodeFile)p_oListViewItem.Tag;
-			// The same index mapping as when rows are built: 0 goes to column 4, then 1, 3, 2, 4
-			// go to sub-items 7 to 10.
+			// The same mapping as when rows are built: eRelevantChange goes to column 4, then
+			// missing, format, modified and XML error go to sub-items 7 to 10.
 			int[] arrCount = p_oCodeFile.GetChanges;
 			// Sub-item 0 is the state text.
 			p_oListViewItem.SubItems[0].Text = p_oCodeFile.StateString;
@@ -2002,19 +2002,19 @@ namespace CSCDGUI
 			// Sub-item 3 is the parsed count.
 			p_oListViewItem.SubItems[3].Text = p_oCodeFile.ParsedData.ToString();
 			// Sub-item 4 is the missing count.
-			p_oListViewItem.SubItems[4].Text = arrCount[0].ToString();
+			p_oListViewItem.SubItems[4].Text = arrCount[(int)CSCDCodeFile.CCSCodeFile.EChange.eRelevantChange].ToString();
 			// Sub-item 5 is the author.
 			p_oListViewItem.SubItems[5].Text = p_oCodeFile.Author;
 			// Sub-item 6 is the full path.
 			p_oListViewItem.SubItems[6].Text = p_oCodeFile.FilePath;
 			// Sub-item 7 is missing doc comments.
-			p_oListViewItem.SubItems[7].Text = arrCount[1].ToString();
+			p_oListViewItem.SubItems[7].Text = arrCount[(int)CSCDCodeFile.CCSCodeFile.EChange.eMissingChange].ToString();
 			// Sub-item 8 is wrong format.
-			p_oListViewItem.SubItems[8].Text = arrCount[3].ToString();
+			p_oListViewItem.SubItems[8].Text = arrCount[(int)CSCDCodeFile.CCSCodeFile.EChange.eFormatChange].ToString();
 			// Sub-item 9 is C#CD entries.
-			p_oListViewItem.SubItems[9].Text = arrCount[2].ToString();
+			p_oListViewItem.SubItems[9].Text = arrCount[(int)CSCDCodeFile.CCSCodeFile.EChange.eModifiedChange].ToString();
 			// Sub-item 10 is XML syntax errors.
-			p_oListViewItem.SubItems[10].Text = arrCount[4].ToString();
+			p_oListViewItem.SubItems[10].Text = arrCount[(int)CSCDCodeFile.CCSCodeFile.EChange.eXMLErrorChange].ToString();
 			// The icon follows the state (see GetImageIndex).
 			p_oListViewItem.ImageIndex = GetImageIndex( p_oCodeFile.State );
 		}
