@@ -83,7 +83,7 @@ namespace CSCDGUI
 		private System.Windows.Forms.MenuItem menuItemToolsSeparator2;
 		private System.Windows.Forms.MenuItem menuItemTableOfContents;
 		private System.Windows.Forms.HelpProvider helpProviderCSCD;
-		private System.Windows.Forms.MenuItem menuItem1;
+		private System.Windows.Forms.MenuItem menuItemToolsSeparator3;
 		private System.Windows.Forms.MenuItem menuItemToolsEnterlicense;
 		private System.ComponentModel.IContainer components;
 		#endregion
@@ -254,7 +254,7 @@ namespace CSCDGUI
 			this.openFileDialogProject = new System.Windows.Forms.OpenFileDialog();
 			this.timerAuto = new System.Windows.Forms.Timer(this.components);
 			this.helpProviderCSCD = new System.Windows.Forms.HelpProvider();
-			this.menuItem1 = new System.Windows.Forms.MenuItem();
+			this.menuItemToolsSeparator3 = new System.Windows.Forms.MenuItem();
 			this.menuItemToolsEnterlicense = new System.Windows.Forms.MenuItem();
 			this.SuspendLayout();
 			// 
@@ -480,7 +480,7 @@ namespace CSCDGUI
                                                                                           this.menuItemToolsOpenprojectfile,
                                                                                           this.menuItemToolsSeparator1,
                                                                                           this.menuItemToolsEnterlicense,
-                                                                                          this.menuItem1,
+                                                                                          this.menuItemToolsSeparator3,
                                                                                           this.menuItemToolsOptions});
 			this.menuItemTools.Text = "&Tools";
 			// 
@@ -617,10 +617,10 @@ namespace CSCDGUI
 			// 
 			this.helpProviderCSCD.HelpNamespace = "C:\\Programme\\Microsoft Visual Studio .NET 2003\\Common7\\IDE\\Help.chm";
 			// 
-			// menuItem1
+			// menuItemToolsSeparator3
 			// 
-			this.menuItem1.Index = 4;
-			this.menuItem1.Text = "-";
+			this.menuItemToolsSeparator3.Index = 4;
+			this.menuItemToolsSeparator3.Text = "-";
 			// 
 			// menuItemToolsEnterlicense
 			// 
@@ -1191,16 +1191,16 @@ namespace CSCDGUI
 					if ( m_cCodeFile != null ) FileCloseCodeFile( true );
 
 					// Path of the selected project file 
-					string p_strProjectPath = openFileDialogProject.InitialDirectory + openFileDialogProject.FileName;
+					string strProjectPath = openFileDialogProject.InitialDirectory + openFileDialogProject.FileName;
 
 					// To selection cursor for waiting
 					this.Cursor = Cursors.WaitCursor;
 
 					// Different project will be opened
-					FileCloseProject( (p_strProjectPath != this.m_strProjectPath) );
+					FileCloseProject( (strProjectPath != this.m_strProjectPath) );
 
 					// This file will be opened
-					FileOpenProject( p_strProjectPath );
+					FileOpenProject( strProjectPath );
 
 				}
 				else if (openFileDialogProject.FileName.EndsWith(".cs", StringComparison.OrdinalIgnoreCase))
@@ -1209,16 +1209,16 @@ namespace CSCDGUI
 					if ( m_cProject != null ) FileCloseProject( true );
 
 					// Path of the selected code file 
-					string p_strCodeFilePath = openFileDialogProject.InitialDirectory + openFileDialogProject.FileName;
+					string strCodeFilePath = openFileDialogProject.InitialDirectory + openFileDialogProject.FileName;
 
 					// To selection cursor for waiting
 					this.Cursor = Cursors.WaitCursor;
 
 					// Different code will be closed
-					FileCloseCodeFile( (p_strCodeFilePath != this.m_strCodeFilePath ) );
+					FileCloseCodeFile( (strCodeFilePath != this.m_strCodeFilePath ) );
 
 					// This file will be opened
-					FileOpenCodeFile( p_strCodeFilePath );
+					FileOpenCodeFile( strCodeFilePath );
 				}
 
 				// Commands that need an open file are enabled only after a dialog confirmed with
@@ -1330,20 +1330,20 @@ namespace CSCDGUI
 			string strProblems = "";
 			// The item Tag always holds the current CCSCodeFile, because ParseCodeFile replaces
 			// the Tag after each parse.
-			CSCDCodeFile.CCSCodeFile p_oCodeFile;
+			CSCDCodeFile.CCSCodeFile oCodeFile;
 
 			// Show problems with selected file
 			foreach ( ListViewItem i in listViewProjectData.SelectedItems )
 			{
 				// The cast relies on every list item's Tag having been set to a code file when the
 				// list was filled.
-				p_oCodeFile = (CSCDCodeFile.CCSCodeFile)i.Tag;
+				oCodeFile = (CSCDCodeFile.CCSCodeFile)i.Tag;
 
 				// The list item Tag is replaced on every parse, so this reads the latest parse
 				// result.
-				strProblems += p_oCodeFile.Filename + "\r\n";
+				strProblems += oCodeFile.Filename + "\r\n";
 				// With nothing selected, the viewer opens with empty text.
-				strProblems += p_oCodeFile.GetInvalidParts();
+				strProblems += oCodeFile.GetInvalidParts();
 			}
 
 			// The viewer opens modally, so the list cannot change while it is shown.
@@ -1516,7 +1516,7 @@ namespace CSCDGUI
 				if ( m_frmToolsOptions.OptionsModified )
 				{
 					// Parse each code file again
-					CSCDCodeFile.CCSCodeFile p_oCodeFile;
+					CSCDCodeFile.CCSCodeFile oCodeFile;
 					// All items are processed, not just the selected ones, because changed options
 					// affect every file.
 					foreach ( ListViewItem i in listViewProjectData.Items )
@@ -1525,20 +1525,20 @@ namespace CSCDGUI
 						statusBarCCSAnalyzer.Text = "Parse " + i.SubItems[1].Text;
 
 						// The Tag is read before the parse, because ParseCodeFile replaces it.
-						p_oCodeFile = (CSCDCodeFile.CCSCodeFile)i.Tag;
+						oCodeFile = (CSCDCodeFile.CCSCodeFile)i.Tag;
 
 						// Parse every file again because CSCD option can be changed; the new
 						// parse result is used from here on.
-						p_oCodeFile = ParseCodeFile(p_oCodeFile);
+						oCodeFile = ParseCodeFile(oCodeFile);
 
 						// Generate missing doc comments if any new parses options and all automatics are activated
-						if ( m_oConfig.AutoGenerate && p_oCodeFile.State == CSCDCodeFile.CCSCodeFile.EState.eIncomplete )
+						if ( m_oConfig.AutoGenerate && oCodeFile.State == CSCDCodeFile.CCSCodeFile.EState.eIncomplete )
 						{
 							// Sub-item 1 is the file name.
 							statusBarCCSAnalyzer.Text = "Generate " + i.SubItems[1].Text;
 							// Generation parses the file again, so the row shows the state after
 							// generation.
-							GenerateDocComments( p_oCodeFile );
+							GenerateDocComments( oCodeFile );
 						}
 					}
 		
@@ -1989,24 +1989,24 @@ namespace CSCDGUI
 		private void UpdateListViewItem( ListViewItem p_oListViewItem )
 		{
 			// p_oListViewItem must not be null, and its Tag must already hold the new code file.
-			CSCDCodeFile.CCSCodeFile p_oCodeFile = (CSCDCodeFile.CCSCodeFile)p_oListViewItem.Tag;
+			CSCDCodeFile.CCSCodeFile oCodeFile = (CSCDCodeFile.CCSCodeFile)p_oListViewItem.Tag;
 			// The same mapping as when rows are built: eRelevantChange goes to column 4, then
 			// missing, format, modified and XML error go to sub-items 7 to 10.
-			int[] arrCount = p_oCodeFile.GetChanges;
+			int[] arrCount = oCodeFile.GetChanges;
 			// Sub-item 0 is the state text.
-			p_oListViewItem.SubItems[0].Text = p_oCodeFile.StateString;
+			p_oListViewItem.SubItems[0].Text = oCodeFile.StateString;
 			// Sub-item 1 is the file name.
-			p_oListViewItem.SubItems[1].Text = p_oCodeFile.Filename;
+			p_oListViewItem.SubItems[1].Text = oCodeFile.Filename;
 			// Sub-item 2 is the file type.
-			p_oListViewItem.SubItems[2].Text = p_oCodeFile.FileType;
+			p_oListViewItem.SubItems[2].Text = oCodeFile.FileType;
 			// Sub-item 3 is the parsed count.
-			p_oListViewItem.SubItems[3].Text = p_oCodeFile.ParsedData.ToString();
+			p_oListViewItem.SubItems[3].Text = oCodeFile.ParsedData.ToString();
 			// Sub-item 4 is the missing count.
 			p_oListViewItem.SubItems[4].Text = arrCount[(int)CSCDCodeFile.CCSCodeFile.EChange.eRelevantChange].ToString();
 			// Sub-item 5 is the author.
-			p_oListViewItem.SubItems[5].Text = p_oCodeFile.Author;
+			p_oListViewItem.SubItems[5].Text = oCodeFile.Author;
 			// Sub-item 6 is the full path.
-			p_oListViewItem.SubItems[6].Text = p_oCodeFile.FilePath;
+			p_oListViewItem.SubItems[6].Text = oCodeFile.FilePath;
 			// Sub-item 7 is missing doc comments.
 			p_oListViewItem.SubItems[7].Text = arrCount[(int)CSCDCodeFile.CCSCodeFile.EChange.eMissingChange].ToString();
 			// Sub-item 8 is wrong format.
@@ -2016,7 +2016,7 @@ namespace CSCDGUI
 			// Sub-item 10 is XML syntax errors.
 			p_oListViewItem.SubItems[10].Text = arrCount[(int)CSCDCodeFile.CCSCodeFile.EChange.eXMLErrorChange].ToString();
 			// The icon follows the state (see GetImageIndex).
-			p_oListViewItem.ImageIndex = GetImageIndex( p_oCodeFile.State );
+			p_oListViewItem.ImageIndex = GetImageIndex( oCodeFile.State );
 		}
 
 		/// <summary>

@@ -155,7 +155,7 @@ namespace CSCDUserSettings
 		private DateTime   m_dtToDate;
 		private bool       m_bAutoShowHelp    = false;
 		private bool       m_bToDoAuthor      = false;
-		private bool       m_bCSVSupport      = false;
+		private bool       m_bCVSSupport      = false;
 		private bool       m_bAutoDeleteRecoveryFiles = false;
 		private bool       m_bAutoParse       = false;
 		private bool       m_bAutoGenerate    = false;
@@ -227,8 +227,8 @@ namespace CSCDUserSettings
 		}
 		public bool CVSSupport
 		{
-			get  {  return m_bCSVSupport; }
-			set  {  m_bCSVSupport = value;  }
+			get  {  return m_bCVSSupport; }
+			set  {  m_bCVSSupport = value;  }
 		}
 		public bool AutoDeleteRecoveryFiles
 		{
@@ -340,7 +340,7 @@ namespace CSCDUserSettings
 				RootKey.SetValue(mc_strRegTodo,       m_bToDoTag);
 				RootKey.SetValue(mc_strRegTodoAuthor, m_bToDoAuthor);
 				RootKey.SetValue(mc_strRegTodoDate,   m_bToDoDate);
-				RootKey.SetValue(mc_strRegCVSSupport, m_bCSVSupport);
+				RootKey.SetValue(mc_strRegCVSSupport, m_bCVSSupport);
 				RootKey.SetValue(mc_strRegAutoShowHelp, m_bAutoShowHelp);
 				RootKey.SetValue(mc_strRegAutoParse, m_bAutoParse);
 				RootKey.SetValue(mc_strRegAutoClean, m_bAutoDeleteRecoveryFiles);
@@ -461,7 +461,7 @@ namespace CSCDUserSettings
 					oValue = RootKey.GetValue(mc_strRegCVSSupport);
 					if(oValue != null)
 					{
-						m_bCSVSupport =  Convert.ToBoolean(oValue);
+						m_bCVSSupport =  Convert.ToBoolean(oValue);
 					}
 					oValue = RootKey.GetValue(mc_strRegAutoClean);
 					if(oValue != null)
@@ -563,7 +563,7 @@ namespace CSCDUserSettings
 			m_bToDoTag          = true;
 			m_bToDoAuthor       = true;
 			m_bToDoDate         = true;
-			m_bCSVSupport     = false;
+			m_bCVSSupport     = false;
 			m_bAutoShowHelp     = false;
 			m_bAutoParse        = true;
 			m_bAutoDeleteRecoveryFiles = false;
