@@ -28,24 +28,24 @@ namespace CSCDElement
 			// Surrounding CR, LF, space and tab are removed so the brace test below sees the first
 			// real character. An element that is only whitespace becomes empty and takes the else
 			// branch.
-			strSource = m_strElement.Trim(new char[] {(char)CCSCDConfig.mc_chCarriageReturn, 
-													   (char)CCSCDConfig.mc_chLineFeed, 
-													   (char)CCSCDConfig.mc_chWhiteSpace, 
-													   (char)CCSCDConfig.mc_chTabulator});
+			strSource = m_strElement.Trim(new char[] {CCSCDConfig.mc_chCarriageReturn, 
+													   CCSCDConfig.mc_chLineFeed, 
+													   CCSCDConfig.mc_chWhiteSpace, 
+													   CCSCDConfig.mc_chTabulator});
 			if(strSource.StartsWith(CCSCDConfig.mc_strCurlyBracketOpen)==true)
 			{
 				// TrimStart removes every leading brace along with the whitespace, not just the
 				// first one. For example, "{ {x" becomes "x" and only one brace is written back.
-				strSource = strSource.TrimStart(new char[] {(char)CCSCDConfig.mc_chCarriageReturn, 
-															(char)CCSCDConfig.mc_chLineFeed, 
-															(char)CCSCDConfig.mc_chWhiteSpace, 
-															(char)CCSCDConfig.mc_chTabulator,
-															(char)CCSCDConfig.mc_strCurlyBracketOpen[0] });
+				strSource = strSource.TrimStart(new char[] {CCSCDConfig.mc_chCarriageReturn, 
+															CCSCDConfig.mc_chLineFeed, 
+															CCSCDConfig.mc_chWhiteSpace, 
+															CCSCDConfig.mc_chTabulator,
+															CCSCDConfig.mc_strCurlyBracketOpen[0] });
 				// put the curly bracket open to the start of the element
-				strOutput = strOutput + CCSCDConfig.mc_strCurlyBracketOpen + (char)CCSCDConfig.mc_chCarriageReturn + 
-					(char)CCSCDConfig.mc_chLineFeed + GenerateValidCommentWithSummary() + m_strBetween +
-					m_strIndention + strSource + (char)CCSCDConfig.mc_chCarriageReturn + 
-					(char)CCSCDConfig.mc_chLineFeed;
+				strOutput = strOutput + CCSCDConfig.mc_strCurlyBracketOpen + CCSCDConfig.mc_chCarriageReturn + 
+					CCSCDConfig.mc_chLineFeed + GenerateValidCommentWithSummary() + m_strBetween +
+					m_strIndention + strSource + CCSCDConfig.mc_chCarriageReturn + 
+					CCSCDConfig.mc_chLineFeed;
 			}
 			else
 			{
@@ -54,10 +54,10 @@ namespace CSCDElement
 				if(m_bAddCurlyBracket==true)
 				{
 					strOutput = strOutput + CCSCDConfig.mc_strCurlyBracketOpen + 
-						(char)CCSCDConfig.mc_chCarriageReturn + (char)CCSCDConfig.mc_chLineFeed;
+						CCSCDConfig.mc_chCarriageReturn + CCSCDConfig.mc_chLineFeed;
 				}
 				strOutput = strOutput + GenerateValidCommentWithSummary() + m_strBetween + m_strIndention + 
-					strSource + (char)CCSCDConfig.mc_chCarriageReturn + (char)CCSCDConfig.mc_chLineFeed;
+					strSource + CCSCDConfig.mc_chCarriageReturn + CCSCDConfig.mc_chLineFeed;
 			}
 
 			return strOutput;

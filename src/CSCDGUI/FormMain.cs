@@ -969,10 +969,7 @@ namespace CSCDGUI
 		private Assembly GetCurrentExecutionAssembly()
 		{
 			// Get the executing assembly
-			Assembly asmCurrentAssembly = null;
-			asmCurrentAssembly = Assembly.GetExecutingAssembly();
-
-			return asmCurrentAssembly;
+			return Assembly.GetExecutingAssembly();
 		}
 
 		/// <summary>
@@ -2053,7 +2050,7 @@ namespace CSCDGUI
 			foreach ( ListViewItem i in listViewProjectData.Items )
 			{
 				// Reference comparison on the Tag.
-				if ( p_oCodeFile == (CSCDCodeFile.CCSCodeFile)i.Tag )
+				if ( p_oCodeFile == i.Tag )
 				{
 					// The first matching row is used.
 					item = i;
@@ -2302,9 +2299,7 @@ namespace CSCDGUI
 		{
 			// Image 0 is not used for states, so the first state maps to image 1. For example,
 			// state value 2 shows image 3. The image list order must follow the EState order.
-			int iIndex = (int)p_eState + 1;
-			// Returns the image index for the state.
-			return iIndex;
+			return (int)p_eState + 1;
 		}
 
 		/// <summary>

@@ -415,8 +415,7 @@ namespace CSCDUserSettings
 				Microsoft.Win32.RegistryKey RootKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(mc_strRegistryRoot,false);
 				if(RootKey != null)
 				{
-					object oValue = new object();
-					oValue = RootKey.GetValue(mc_strRegParseAreaType);
+					object oValue = RootKey.GetValue(mc_strRegParseAreaType);
 					if(oValue != null)
 					{
 						m_htParseAreaType.Clear();
