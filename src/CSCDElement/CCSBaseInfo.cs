@@ -464,22 +464,14 @@ namespace CSCDElement
 											continue;
 
 										case "XMLERROR":
-											try 
+											// An xmlerror block is carried over whole, including
+											// its tags, so it reappears unchanged in the
+											// regenerated comment. A block that cannot be read
+											// is a syntax error of the whole comment (outer catch).
+											innerXML		= tagTextReader.ReadOuterXml();
+											if (innerXML != null && innerXML.Length > 0)
 											{
-												// An xmlerror block is carried over whole, including
-												// its tags, so it reappears unchanged in the
-												// regenerated comment.
-												innerXML		= tagTextReader.ReadOuterXml();
-												if (innerXML != null && innerXML.Length > 0)
-												{
-													m_strAdditionalXmlNodes += "\r\n" + innerXML.Replace("&amp;", "&").Replace("&gt;", ">");
-												}
-											}
-											catch (Exception)
-											{
-												// A block that cannot be read is a syntax error
-												// of the whole comment (see the outer catch).
-												throw;
+												m_strAdditionalXmlNodes += "\r\n" + innerXML.Replace("&amp;", "&").Replace("&gt;", ">");
 											}
 						
 											continue;
@@ -488,18 +480,11 @@ namespace CSCDElement
 									// inner XML, with the "&" escaping undone, so they survive
 									// regeneration. Empty ones are dropped, and a read error on a
 									// single tag is a syntax error of the whole comment.
-									try 
+									innerXML		= tagTextReader.ReadInnerXml();
+									if (innerXML != null && innerXML.Length > 0)
 									{
-										innerXML		= tagTextReader.ReadInnerXml();
-										if (innerXML != null && innerXML.Length > 0)
-										{
-											m_strAdditionalXmlNodes += "\r\n" 
-												+ "<" +	tag + ">" + innerXML.Replace("&amp;", "&").Replace("&gt;", ">") + "</" + tag + ">";
-										}
-									}
-									catch (Exception) 
-									{
-										throw;
+										m_strAdditionalXmlNodes += "\r\n" 
+											+ "<" +	tag + ">" + innerXML.Replace("&amp;", "&").Replace("&gt;", ">") + "</" + tag + ">";
 									}
 								}
 							}

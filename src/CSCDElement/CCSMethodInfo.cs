@@ -366,41 +366,27 @@ namespace CSCDElement
 										case "XMLERROR":
 											#region read outer xml of xmlerror element
 											// this is a special case, while rescan parsing unchanged documentation comment from C#CD derived code
-											try
+											// Tags written by an earlier run are carried over
+											// unchanged, so rescanning does not drop them. A block
+											// that cannot be read is an xml syntax error (outer catch).
+											strXmlError = tRead.ReadOuterXml();
+											if(strXmlError != null && strXmlError.Length > 0)
 											{
-												// Tags written by an earlier run are carried over
-												// unchanged, so rescanning does not drop them.
-												strXmlError = tRead.ReadOuterXml();
-												if(strXmlError != null && strXmlError.Length > 0)
-												{
-													this.m_strAdditionalXmlNodes = this.m_strAdditionalXmlNodes + "\r\n" + strXmlError.Replace("&amp;", "&").Replace("&gt;", ">");
-												}
-											}
-											catch(Exception)
-											{
-												// a block that cannot be read is an xml syntax error
-												throw;
+												this.m_strAdditionalXmlNodes = this.m_strAdditionalXmlNodes + "\r\n" + strXmlError.Replace("&amp;", "&").Replace("&gt;", ">");
 											}
 											break;
 											#endregion
 										default:
 											#region save additional xml nodes
 											// read and save additional valid xml nodes
-											try
+											// Unknown elements are rebuilt from their inner XML,
+											// so their attributes are not kept. The "&" escaping
+											// is undone, as in ReturnInnerXml. A node that cannot
+											// be read is an xml syntax error (outer catch).
+											strXMLTag = tRead.ReadInnerXml();
+											if(strXMLTag != null && strXMLTag.Length > 0)
 											{
-												// Unknown elements are rebuilt from their inner XML,
-												// so their attributes are not kept. The "&" escaping
-												// is undone, as in ReturnInnerXml.
-												strXMLTag = tRead.ReadInnerXml();
-												if(strXMLTag != null && strXMLTag.Length > 0)
-												{
-													this.m_strAdditionalXmlNodes = this.m_strAdditionalXmlNodes + "\r\n<" + strXMLElement + ">" +strXMLTag.Replace("&amp;", "&").Replace("&gt;", ">") + "</" + strXMLElement + ">";
-												}
-											}
-											catch(Exception)
-											{
-												// a node that cannot be read is an xml syntax error
-												throw;
+												this.m_strAdditionalXmlNodes = this.m_strAdditionalXmlNodes + "\r\n<" + strXMLElement + ">" +strXMLTag.Replace("&amp;", "&").Replace("&gt;", ">") + "</" + strXMLElement + ">";
 											}
 											break; 
 											#endregion

@@ -1907,14 +1907,14 @@ namespace CSCDGUI
 				//iterate all project files
 				int[] arrCount;
 				// Column order is 0 state, 1 name, 2 type, 3 parsed, 4 missing, 5 author, 6 path,
-				// and 7 to 10 are the hidden details. eFormatChange comes before eModifiedChange on
-				// purpose to match this order.
+				// and 7 to 10 are the hidden details. eFormatChange comes before eModifiedChange
+				// on purpose to match this order.
 				ListViewItem item;
 				// Builds one row per parsed code file.
 				foreach ( CSCDCodeFile.CCSCodeFile file in m_cProject.ParsedCodeFiles )
 				{
-					// eRelevantChange fills column 4. Missing, format, modified and XML error fill the
-					// hidden sub-items 7 to 10.
+					// eRelevantChange fills column 4. Missing, format, modified and XML error
+					// fill the hidden sub-items 7 to 10.
 					arrCount = file.GetChanges;
 					// The texts and icon here must use the same order as UpdateListViewItem.
 					item = new ListViewItem( new string[] {	file.StateString,
